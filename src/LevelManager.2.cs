@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Locks menu buttons from the saved progress: with LEVELS = 3, children 0..2 (levels 1..3) are
-/// open, the rest locked.
+/// Locks menu buttons from the saved progress: LEVELS is the index of the level to play, so with
+/// LEVELS = 2, children 0..2 (levels 1..3) are open, the rest locked.
 /// </summary>
 public class LevelManager : MonoBehaviour
 {
@@ -24,8 +24,7 @@ public class LevelManager : MonoBehaviour
         int levno = PlayerPrefs.GetInt("LEVELS",0);
         for (int i = 0; i < transform.childCount; i++)
         {
-            // Level 1 is locked too while the saved value is 0.
-            if (i+1>levno)
+            if (i>levno)
             {
                 transform.GetChild(i).GetComponent<LevelItem>().Init(i + 1, true);
             }
