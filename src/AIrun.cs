@@ -115,7 +115,7 @@ public class AIrun : MonoBehaviour
         if (collision.gameObject.tag == "OBSTACLES")
         {
            
-            aisrun = false;
+            go = false;
             anim.enabled = false;
             // Unfreezing lets physics knock the body over; respawn restores the constraints.
             RB.constraints = RigidbodyConstraints.None;
@@ -142,10 +142,10 @@ public class AIrun : MonoBehaviour
         yield return new WaitForSeconds(1f);
        
         anim.enabled = true;
-        
+        RB.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
       
 
-        aisrun = true;
+        go = true;
         
 
     }

@@ -136,7 +136,7 @@ public class playerm : MonoBehaviour
         yield return new WaitForSeconds(1f);
         anim.enabled = true;
         anim.SetBool("RUN", true);
-        
+        RB.constraints = RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationZ;
 
         run = true;
     }
