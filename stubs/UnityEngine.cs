@@ -83,7 +83,7 @@ namespace UnityEngine
             ui?.Invoke();
             foreach (var b in live)
             {
-                if (b.Running) Call(b, "Update");
+                if (b.started && b.Running) Call(b, "Update");
             }
             foreach (var i in invokes.Where(i => i.at <= now + 1e-4).ToArray())
             {
