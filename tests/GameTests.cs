@@ -154,6 +154,8 @@ public class GameTests
         Run("wait 1");
         Assert.True(Player.GetComponent<playerm>().run && Player.transform.position.z > 0);
         Assert.True(ai.GetComponent<AIrun>().go && ai.transform.position.z > 0);
+        Run("wait 2.5");
+        Assert.True(Player.transform.position.z > 30, "a respawned racer jumps the pad again");
     }
 
     [Fact]
