@@ -561,9 +561,10 @@ namespace UnityEngine
                 }
             }
             var now = new HashSet<(BoxCollider, BoxCollider)>();
+            var body = cols.Select(c => c.GetComponent<Rigidbody>() != null).ToArray();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
-                    if ((cols[i].GetComponent<Rigidbody>() != null || cols[j].GetComponent<Rigidbody>() != null) && Touch(cols[i], cols[j]))
+                    if ((body[i] || body[j]) && Touch(cols[i], cols[j]))
                         now.Add((cols[i], cols[j]));
             var begun = now.Where(p => !contacts.Contains(p)).ToArray();
             contacts = now;
