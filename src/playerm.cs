@@ -46,7 +46,8 @@ public class playerm : MonoBehaviour
                 run = false;
                 anim.SetBool("RUN", false);
             }
-            else if (Input.GetMouseButtonUp(0))
+            // While knocked down (animator off) a release doesn't resume; respawn does.
+            else if (Input.GetMouseButtonUp(0) && anim.enabled)
             {
 
 
@@ -67,6 +68,8 @@ public class playerm : MonoBehaviour
             // Level-complete is delayed 1.5 s by name, so renaming levecplt silently breaks it.
             UM.Invoke("levecplt",1.5f);
             run = false;
+            // Off after the finish, so no later press or release moves the player.
+            enabled = false;
             anim.SetTrigger("Dance");
             camanim();
 

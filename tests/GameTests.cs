@@ -156,6 +156,8 @@ public class GameTests
         Assert.True(ai.GetComponent<AIrun>().go && ai.transform.position.z > 0);
         Run("wait 2.5");
         Assert.True(Player.transform.position.z > 30, "a respawned racer jumps the pad again");
+        Run("wait 12");
+        Assert.True(ai.transform.position.z > 30, "a respawned computer racer jumps the pad again");
     }
 
     [Fact]
