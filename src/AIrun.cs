@@ -40,11 +40,11 @@ public class AIrun : MonoBehaviour
     {
         if (go==true)
         {
-            playerrun();
+            airun();
         }
     }
 
-    private void playerrun()
+    private void airun()
     {
 
         if (aionground==true)

@@ -128,9 +128,9 @@ public class AdmobInterface : MonoBehaviour
     /// The callback is kept by TtadManager and run when the plugin reports completion through
     /// TestBackCall.
     /// </summary>
-    public void ShowRewardVideo(System.Action mback)
+    public void ShowRewardVideo(System.Action callback)
     {
-        ttadManager.ShowRewardADClick(mback);
+        ttadManager.ShowRewardADClick(callback);
     }
     #endregion
     IEnumerator ShowMask()

@@ -14,9 +14,9 @@ public class Gamemanager : MonoBehaviour
    
     void Update()
     {
-        rankingg();
+        ranking();
     }
-    private void rankingg()
+    private void ranking()
     {
         // Sorted by z descending after Reverse, so index 0 is the racer furthest ahead; rebuilt
         // every frame.

@@ -69,7 +69,7 @@ public class TtadManager : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         escapeTimes = 0;
     }
-    IEnumerator Delety(Action action, float timer)
+    IEnumerator Delay(Action action, float timer)
     {
         yield return new WaitForSeconds(timer);
         action();
