@@ -16,7 +16,7 @@ public class LevelItem : MonoBehaviour
     {
         levno = PlayerPrefs.GetInt("LEVELS", 0);
         btn = GetComponent<Button>();
-        btntxt = btn.transform.Find("Text").GetComponent<Text>(); ;
+        btntxt = btn.transform.Find("Text").GetComponent<Text>();
         btn.onClick.AddListener(OnClick);
     }
 

@@ -16,7 +16,7 @@ public class Menu : MonoBehaviour
         prefab = (GameObject)Resources.Load("Prefabs/LevelButton");
         for (int i = 0; i < 100; i++)
         {
-            GameObject go=Instantiate(prefab, tr);
+            Instantiate(prefab, tr);
           
         }
     }
